@@ -1,0 +1,12 @@
+using System.Collections;
+using UnityEngine;
+
+public class GameCompleteScript : MonoBehaviour {
+	public GameObject levelFailed;
+
+	public IEnumerator gameFail()
+	{
+		levelFailed.SetActive (true);
+		yield return null;
+	}
+}
