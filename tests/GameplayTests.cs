@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the program afresh on the main menu and plays it by the start's commands.
+/// </summary>
+public abstract class Play
+{
+	protected StringWriter printed = new StringWriter ();
+
+	protected Play ()
+	{
+		Console.SetOut (printed);
+		PlayerPrefs.DeleteAll ();
+		Time.timeScale = 1;
+		Constants.starttime = Constants.tiltcontrol = false;
+		Engine.Quit = false;
+		Scenes.Register ();
+		Engine.Load (0);
+		Engine.Frame ();
+	}
+
+	protected static void Run (params string[] lines)
+	{
+		foreach (var line in lines)
+		{
+			Program.Run (line);
+		}
+	}
+
+	protected static GameObject Find (string name)
+	{
+		return Engine.Find (name);
+	}
+
+	protected static string TextOf (string name)
+	{
+		return Find (name).GetComponent<Text> ().text;
+	}
+
+	/// <summary>
+	/// Opens gameplay on the level and runs its first frame.
+	/// </summary>
+	protected static void Level (int level)
+	{
+		PlayerPrefs.SetInt ("levelno", level);
+		Engine.Load (3);
+		Engine.Frame ();
+	}
+}
+
+public class GameplayTests : Play
+{
+	[Fact]
+	public void TimerCountsDownOnceAControlIsChosenAndFailsTheLevelAtZero ()
+	{
+		Level (16);
+		Run ("wait 1");
+		Assert.Equal ("", TextOf ("Time"));
+		Run ("click GameControl.objectiveok", "click GameControl.ButtonControl Buttons", "wait 0.5");
+		Assert.Equal ("09 : 58", TextOf ("Time"));
+		var shown = new List<string> ();
+		while (!shown.Contains ("08 : 59"))
+		{
+			Run ("wait 0.02");
+			shown.Add (TextOf ("Time"));
+		}
+		Assert.Contains ("09 : 01", shown);
+		Assert.DoesNotContain ("09 : 00", shown);
+		for (int second = 0; second < 600 && !Find ("LevelFailed").activeSelf; second++)
+		{
+			Run ("wait 1");
+		}
+		Assert.Equal ("00 : 00", TextOf ("Time"));
+		Assert.True (Find ("LevelFailed").activeSelf);
+		Assert.False (Find ("Controls").activeSelf);
+	}
+}
