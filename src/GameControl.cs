@@ -33,6 +33,7 @@ public class GameControl : MonoBehaviour {
 	void Start () 
 	{
 		ShowAdmob.HideBanner ();
+		setDefaultControls (FindObjectOfType<VehicleStandardInput> ().gameObject);
 	}
     /// <summary>
     /// Lights and signals are looked up by child name. If a child is missing, the inspector value
