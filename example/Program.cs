@@ -21,7 +21,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// click Component.Method [argument], key Escape, wait S, show.
+	/// click Component.Method [argument], key Escape, wait S, tilt X, show.
 	/// </summary>
 	public static void Run (string line)
 	{
@@ -42,6 +42,9 @@ public static class Program
 					{
 						Engine.Frame ();
 					}
+					break;
+				case "tilt":
+					Input.acceleration = new Vector3 (float.Parse (words[1], CultureInfo.InvariantCulture), 0, 0);
 					break;
 				case "show":
 					Console.WriteLine ($"scene {Application.loadedLevel} timeScale {Time.timeScale}");

@@ -81,6 +81,10 @@ public class GameControl : MonoBehaviour {
 		{
 			Brake.GetComponent<RectTransform> ().rotation = Quaternion.Euler (0, 0, 0);
 		}
+		if (Constants.tiltcontrol) 
+		{
+			vehiclecontrols.steerInput = Input.acceleration.x;
+		}
 		ShowAdmob.HideBanner ();
 	}
 

@@ -443,6 +443,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static HashSet<KeyCode> down = new HashSet<KeyCode> ();
+		public static Vector3 acceleration;
 
 		public static bool GetKeyDown (KeyCode key)
 		{
