@@ -42,6 +42,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	public void LockClicked()
 	{
 		sound.ButtonClickSound ();
+		lockDialog.SetActive (true);
 	}
 
 	public void LockDialogeOkBtn(GameObject obj)
