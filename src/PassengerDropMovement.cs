@@ -5,7 +5,7 @@ public class PassengerDropMovement : MonoBehaviour {
  public GameObject lastparking;
  void Start () 
  {
-	
+	lastparking = LevelManager.lastparking;
  }
 	
  void Update () 
