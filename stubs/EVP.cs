@@ -24,8 +24,9 @@ namespace EVP
 			}
 			heading += steerInput * 40 * dt * Math.Sign (speed);
 			transform.rotation = Quaternion.Euler (0, heading, 0);
-			GetComponent<Rigidbody> ().velocity = transform.rotation * Vector3.forward * speed;
-			transform.position = transform.position + GetComponent<Rigidbody> ().velocity * dt;
+			var body = GetComponent<Rigidbody> ();
+			body.velocity = transform.rotation * Vector3.forward * speed;
+			transform.position = transform.position + body.velocity * dt;
 		}
 	}
 }
