@@ -18,7 +18,7 @@ public class ModeSelection : MonoBehaviour {
 	public void Career()
 	{
 		sound.ButtonClickSound ();
-		
+		free = false;
 	}
 	/// <summary>
 	/// Level 16 is the free-drive setup in LevelManager.

@@ -57,6 +57,9 @@ public class MenuTests : Play
 		Engine.Load (1);
 		Run ("click ModeSelection.Back");
 		Assert.Equal (0, Application.loadedLevel);
+		Engine.Load (1);
+		Run ("click ModeSelection.Free", "click ModeSelection.Career", "click ModeSelection.Play");
+		Assert.Equal (2, Application.loadedLevel);
 	}
 
 	[Fact]
