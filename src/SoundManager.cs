@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// source2 plays one-shot effects, and source1 plays the radio.
+/// source2 plays the effects and the horn, and source1 plays the radio.
 /// </summary>
 public class SoundManager : MonoBehaviour 
 {
@@ -28,11 +28,11 @@ public class SoundManager : MonoBehaviour
 	public void HornSound()
 	{
 		source2.clip = HornSoundclip;
-		source2.PlayOneShot (source2.clip);
+		source2.Play ();
 	}
 
 	/// <summary>
-	/// Stop does not cut sounds started with PlayOneShot.
+	/// Stop cuts the horn, which HornSound starts with Play: it would not cut a PlayOneShot.
 	/// </summary>
 	public void HornSoundoff()
 	{
