@@ -391,16 +391,16 @@ public class GameControl : MonoBehaviour {
 	/// Blinks 0.3 s on and 0.5 s off, then restarts itself. The loop only ends through
 	/// StopAllCoroutines in ResetSignalLights.
 	/// </summary>
-	IEnumerator Signalactivated(GameObject temp,GameObject signalbtn )
+	IEnumerator Signalactivated(GameObject signallight,GameObject signalbtn )
 	{
-		temp.SetActive (true);
+		signallight.SetActive (true);
         signalbtn.SetActive(true);
         sound.signalBlinkSounds();
         yield return new WaitForSeconds (0.3f);
-		temp.SetActive (false);
+		signallight.SetActive (false);
         signalbtn.SetActive(false);
         yield return new WaitForSeconds (0.5f);
-		StartCoroutine (Signalactivated (temp,signalbtn ));
+		StartCoroutine (Signalactivated (signallight,signalbtn ));
 	}
 
 	void ResetSignalLights()
