@@ -379,7 +379,7 @@ public class GameControl : MonoBehaviour {
 			carsignals.transform.GetChild(0).gameObject.SetActive (true);
 			carsignals.transform.GetChild(1).gameObject.SetActive (true);
 			carsignals.SetActive (false);
-			StartCoroutine (Signalactivated (carsignals.gameObject,parkingSignalActiveBtn));
+			StartCoroutine (Signalactivated (carsignals,parkingSignalActiveBtn));
 		}
 		else
 		{

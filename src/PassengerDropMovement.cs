@@ -12,7 +12,7 @@ public class PassengerDropMovement : MonoBehaviour {
  {
     // Child 2 of the parking spot is the walk target. The step is 0.06 units per frame, so speed
     // follows frame rate.
-    gameObject.transform.LookAt(lastparking.transform.GetChild(2).transform.position);
-    transform.position = Vector3.MoveTowards (transform.position, lastparking.transform.GetChild(2).transform.position, 0.06f);
+    transform.LookAt(lastparking.transform.GetChild(2).position);
+    transform.position = Vector3.MoveTowards (transform.position, lastparking.transform.GetChild(2).position, 0.06f);
  }
 }

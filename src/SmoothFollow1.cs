@@ -38,11 +38,11 @@ public class SmoothFollow1 : MonoBehaviour {
             if(Switch> cameraSwitchView.Length-1)
             {
                 Switch = 0;
-                target =cameraSwitchView[Switch].transform;
+                target =cameraSwitchView[Switch];
             }
             else
             {
-                target = cameraSwitchView[Switch].transform;
+                target = cameraSwitchView[Switch];
             }
         }
         // Calculate the current rotation angles

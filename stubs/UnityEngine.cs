@@ -116,7 +116,6 @@ namespace UnityEngine
 		public readonly List<Component> components = new List<Component> ();
 		public readonly Transform transform;
 		public bool activeSelf { get; private set; } = true;
-		public GameObject gameObject => this;
 
 		/// <summary>
 		/// typeof(RectTransform) among the types makes a UI object; the other types are added as components.
