@@ -12,7 +12,7 @@ public class SmoothFollow1 : MonoBehaviour {
     public bool cameraSwitch;
     GameObject vehicle;
     public Transform[] cameraSwitchView;
-    int Switch;
+    int viewIndex;
     // Use this for initialization
     void Start () {
 	
@@ -34,15 +34,15 @@ public class SmoothFollow1 : MonoBehaviour {
         if(cameraSwitch)
         {
             cameraSwitch = false;
-            Switch++;
-            if(Switch> cameraSwitchView.Length-1)
+            viewIndex++;
+            if(viewIndex> cameraSwitchView.Length-1)
             {
-                Switch = 0;
-                target =cameraSwitchView[Switch];
+                viewIndex = 0;
+                target =cameraSwitchView[viewIndex];
             }
             else
             {
-                target = cameraSwitchView[Switch];
+                target = cameraSwitchView[viewIndex];
             }
         }
         // Calculate the current rotation angles
